@@ -10,7 +10,7 @@ using StardewValley.Triggers;
 public static class Example
 {
     // Loaded once per process: a second Entry would patch twice.
-    static ModHost? host;
+    static ModHost host;
 
     // args: the game's line (with "$y Yes_No" the pendant offer), the price, the player's money.
     public static void Main(string[] args)
