@@ -37,8 +37,8 @@ namespace StardewModdingAPI
 
 namespace StardewModdingAPI.Events
 {
-    public record ICursorPosition(System.Numerics.Vector2 ScreenPixels);
-    public record ButtonPressedEventArgs(ICursorPosition Cursor);
+    public record CursorPosition(System.Numerics.Vector2 ScreenPixels);
+    public record ButtonPressedEventArgs(CursorPosition Cursor);
 }
 
 namespace StardewValley
