@@ -9,10 +9,10 @@ using StardewValley.Triggers;
 // Plays the game, its loader and the add-on BrareRo.VendorPortraits.
 public static class Example
 {
-    // Loaded once per process: a second Entry would patch twice.
+    // Once per process: a second Entry would patch twice.
     static ModHost host;
 
-    // args: the game's line (with "$y Yes_No" the pendant offer), the price, the player's money.
+    // args: the game's line ("$y Yes_No" makes it the offer), the price, the money.
     public static void Main(string[] args)
     {
         host ??= new ModHost(new ModEntry());
@@ -23,7 +23,8 @@ public static class Example
         new Beach(new NPC { Name = "Old Mariner", Portrait = new(), TilePoint = new(30, 34) }).checkAction(new(30, 34));
         var box = (DialogueBox)Game1.activeClickableMenu!;
         Console.WriteLine($"{box.characterDialogue.speaker?.displayName}: {box.dialogues[0]} ({box.responses.Join()})");
-        host.Click(100, 230);
+        host.Click(100, 230, SButton.MouseRight);
+        host.Click(100, 230, SButton.MouseLeft);
         Console.WriteLine($"special items: {Game1.player.specialItems.Join()}; raised: {TriggerActionManager.Raises.Join()}");
     }
 }

@@ -1,6 +1,6 @@
 using Xunit;
 
-// One class: the game's state is static, so no two tests may run at once.
+// One class: the game's state is static.
 public class ModEntryTests
 {
     static string Run(string line, string money)

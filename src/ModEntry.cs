@@ -38,7 +38,7 @@ namespace OldMarinerDialogue
             {
                 // Only the first response counts as accepting, and only for the Old Mariner while
                 // a portrait is loaded.
-                if (db.responseCC?[0]?.containsPoint((int)e.Cursor.ScreenPixels.X,(int)e.Cursor.ScreenPixels.Y) == true && speaker.Name == "Old Mariner" && speaker.Portrait != null)
+                if (e.Button == SButton.MouseLeft && db.responseCC?[0]?.containsPoint((int)e.Cursor.ScreenPixels.X,(int)e.Cursor.ScreenPixels.Y) == true && speaker.Name == "Old Mariner" && speaker.Portrait != null)
                 {
                     // Money is not deducted here; the raised trigger is left to handle payment.
                     if (Game1.player.Money >= PendantPrice)

@@ -7,6 +7,7 @@ namespace StardewModdingAPI
     public interface IModHelper { IModEvents Events { get; } }
     public interface IModEvents { IInputEvents Input { get; } }
     public interface IInputEvents { event EventHandler<Events.ButtonPressedEventArgs> ButtonPressed; }
+    public enum SButton { MouseLeft, MouseRight }
 
     public abstract class Mod
     {
@@ -24,21 +25,20 @@ namespace StardewModdingAPI
 
         public ModHost(Mod mod)
         {
-            string manifest = Path.Combine(Path.GetDirectoryName(mod.GetType().Assembly.Location)!, "manifest.json");
-            UniqueID = System.Text.Json.JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(manifest))!["UniqueID"];
+            UniqueID = System.Text.Json.JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(Path.Combine(Path.GetDirectoryName(mod.GetType().Assembly.Location)!, "manifest.json")))!["UniqueID"];
             mod.ModManifest = this;
             mod.Helper = this;
             mod.Entry(this);
         }
 
-        public void Click(int x, int y) => ButtonPressed?.Invoke(this, new(new(new(x, y))));
+        public void Click(int x, int y, SButton button) => ButtonPressed?.Invoke(this, new(button, new(new(x, y))));
     }
 }
 
 namespace StardewModdingAPI.Events
 {
     public record CursorPosition(System.Numerics.Vector2 ScreenPixels);
-    public record ButtonPressedEventArgs(CursorPosition Cursor);
+    public record ButtonPressedEventArgs(SButton Button, CursorPosition Cursor);
 }
 
 namespace StardewValley
@@ -117,7 +117,7 @@ namespace StardewValley.Locations
 
         public Beach(NPC oldMariner) => this.oldMariner = oldMariner;
 
-        // On his tile, opens the game's own line, which no one speaks.
+        // On his tile, opens the game's line, which no one speaks.
         public virtual bool checkAction(xTile.Dimensions.Location tileLocation)
         {
             if (oldMariner.TilePoint != new Point(tileLocation.X, tileLocation.Y))
