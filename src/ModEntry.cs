@@ -59,7 +59,7 @@ namespace OldMarinerDialogue
                 {
                     // The price comes from a custom field on another add-on's trigger action; a
                     // missing or non-numeric value makes int.Parse throw.
-                    PendantPrice = int.Parse(tad.CustomFields?[$"AlroRo.OldMarinerDialogue_PendantPrice"]);
+                    PendantPrice = int.Parse(tad.CustomFields?["AlroRo.OldMarinerDialogue_PendantPrice"]);
                     // The shown dialogue is flattened into one string and split on colons, so
                     // dialogue[0] becomes the display name and dialogue[1] the spoken text; text
                     // without a colon leaves dialogue[1] out of range.
