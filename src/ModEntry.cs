@@ -64,7 +64,7 @@ namespace OldMarinerDialogue
                     // dialogue[0] becomes the display name and dialogue[1] the spoken text; text
                     // without a colon leaves dialogue[1] out of range.
                     string[] dialogue = db.dialogues.Join(null, "#").Replace("\r\n","").Split(':', System.StringSplitOptions.TrimEntries);
-                    ___oldMariner.displayName = dialogue[0].Replace("\r\n","");
+                    ___oldMariner.displayName = dialogue[0];
                     
                     // Any responses mean the pendant offer is showing, so the question dialogue is
                     // shown in place of the box.
